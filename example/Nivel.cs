@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class Nivel
+{
+	public static void Constroi() { }
+}
