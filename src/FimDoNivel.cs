@@ -139,8 +139,8 @@ public class FimDoNivel : MonoBehaviour {
 	
 	public void SalvaConfigs(){
 		
-		// The career total is computed here but is not written back to PlayerPrefs.
 		pontosDaCarreira = PlayerPrefs.GetInt("pontosCarreira")+pontosTotais;
+		PlayerPrefs.SetInt("pontosCarreira", pontosDaCarreira);
 		
 		status.AddDinheiro(pontosTotais);
 		PlayerPrefs.SetInt("dinheiro", status.GetDinheiroTotal());

@@ -112,13 +112,13 @@ public class MenuPrincipal : MonoBehaviour
 		// Continue never loads a scene above 40, even when the saved value is higher.
 		if(nivelContinuar > 40) nivelContinuar = 40;
 				
-		// The first run saves the current x tilt as the baseline. Calibrar later overwrites this
-		// key with the y reading.
+		// The first run saves the current y tilt as the baseline, the reading that Calibrar saves
+		// and CabecaControlador subtracts.
 		if(!PlayerPrefs.HasKey("inclinacao"))
 		{
-			float inclinacaoX = Input.acceleration.x;
+			float inclinacaoY = Input.acceleration.y;
 			
-			PlayerPrefs.SetFloat("inclinacao", inclinacaoX);
+			PlayerPrefs.SetFloat("inclinacao", inclinacaoY);
 		}
 	}
 	
@@ -745,7 +745,7 @@ public class MenuPrincipal : MonoBehaviour
 	
 	/// <summary>
 	/// After a language change the button labels are loaded again in the new language. A missing
-	/// "mostrarDicas" key reads as 0 and shows tips off.
+	/// "mostrarDicas" key reads as on, as everywhere else.
 	/// </summary>
 	public void AtualizaTextos()
 	{
@@ -758,7 +758,7 @@ public class MenuPrincipal : MonoBehaviour
 			textoBtAudio = textos.GetTexto(Texto.SOM_DESLIGADO);
 			
 		//verifica se o jogador desativou as dicas
-		int dicasOff = PlayerPrefs.GetInt("mostrarDicas");		
+		int dicasOff = PlayerPrefs.HasKey("mostrarDicas") ? PlayerPrefs.GetInt("mostrarDicas") : 1;
 		
 		//Se estiver ativado
 		if(dicasOff == 1)

@@ -123,8 +123,8 @@ public class Tutorial : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Turning hints back on before closing writes 1 again, but foiDesligado stays true, so the
-	/// other hints are still removed on close.
+	/// foiDesligado follows the last choice, so hints turned off and on again in one window keep
+	/// the other hints.
 	/// </summary>
 	public void ToggleDicas (){
 		AudioSource.PlayClipAtPoint( somDeClique, Vector3.zero );
@@ -133,7 +133,7 @@ public class Tutorial : MonoBehaviour {
 			PlayerPrefs.SetInt("mostrarDicas", 1);
 		else {
 			PlayerPrefs.SetInt("mostrarDicas", 0);
-			foiDesligado = true;
 		}
+		foiDesligado = !mostrarDicas;
 	}
 }
