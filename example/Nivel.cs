@@ -3,9 +3,10 @@ using UnityEngine;
 /// <summary>
 /// The one builder that every level 1-40 uses. The head starts at the origin; from there each
 /// part of the level lies along a straight line that a tilt rolls the head down:
-/// ahead (+z) the tip, brains, haystack, money bag, bacon and the level's end; left (-x) mud, dung,
+/// ahead (+z) a tip, brains, haystack, money bag, bacon and the level's end; left (-x) mud, dung,
 /// the bear trap and water; right (+x) the farmer; behind (-z) the taco man and a DeathZone;
 /// behind-right the lumberjack and his waypoints; behind-left the alligator; ahead-right the cow.
+/// A second tip lies off those lines, ahead-left.
 /// </summary>
 public static class Nivel
 {
@@ -25,10 +26,8 @@ public static class Nivel
 		trilha.sons = new[] { Cenas.Som("corvo", 2) };
 
 		// Ahead: the tip, brains, the haystack, the money bag, bacon and the level's end.
-		Tutorial dica = Cenas.Objeto("Dica", new Vector3(0, 0.5f, 2.5f), "Dicas").AddComponent<Tutorial>();
-		Caixa(dica.gameObject, new Vector3(3, 1, 0.5f), true);
-		dica.codigo = CodDicas.CEREBROS;
-		dica.somDeClique = Cenas.Som("clique");
+		Dica(new Vector3(0, 0.5f, 2.5f), CodDicas.CEREBROS);
+		Dica(new Vector3(-3, 0.5f, 6), CodDicas.FENO);
 		Cerebro(new Vector3(0, 0.5f, 4.5f));
 		Cerebro(new Vector3(0, 0.5f, 5.5f));
 		GameObject saco = Saco(new Vector3(0, 0.5f, 11));
@@ -203,6 +202,14 @@ public static class Nivel
 	{
 		Animation animacao = g.AddComponent<Animation>();
 		foreach (string estado in estados) Hospedeiro.EstadoDeAnimacao(animacao, estado, estado == "ataque" || estado == "atacando" ? 0.8f : 1);
+	}
+
+	static void Dica(Vector3 posicao, CodDicas codigo)
+	{
+		Tutorial dica = Cenas.Objeto("Dica", posicao, "Dicas").AddComponent<Tutorial>();
+		Caixa(dica.gameObject, new Vector3(3, 1, 0.5f), true);
+		dica.codigo = codigo;
+		dica.somDeClique = Cenas.Som("clique");
 	}
 
 	static GameObject Cerebro(Vector3 posicao)

@@ -125,7 +125,8 @@ public class MenuTests
 		Assert.Equal(1, PlayerPrefs.GetInt("audio"));
 		Assert.Equal(1, AudioListener.volume);
 		Tela.Acha("Audio On");
-		Tela.Toca("Tips on");
+		// Without the key the button reads "Tips on": an English default that no language changes.
+		Tela.Toca(Hospedeiro.Desenhos.Find(d => d.Texto.StartsWith("Tips ")));
 		Assert.Equal(0, PlayerPrefs.GetInt("mostrarDicas"));
 		Tela.Toca("Tips Off");
 		Assert.Equal(1, PlayerPrefs.GetInt("mostrarDicas"));

@@ -49,9 +49,11 @@ public static class Tela
 	public static bool Mostra(string texto, string estilo = null) { return Procura(texto, estilo) != null; }
 
 	/// <summary>Taps the control's centre, then runs a frame so the screen shows the result.</summary>
-	public static void Toca(string texto, string estilo = null)
+	public static void Toca(string texto, string estilo = null) { Toca(Acha(texto, estilo)); }
+
+	public static void Toca(Desenho desenho)
 	{
-		Vector2 c = Acha(texto, estilo).Centro;
+		Vector2 c = desenho.Centro;
 		Jogo.Executa("tap " + (int)c.x + " " + (int)c.y);
 		Jogo.Executa("wait 0.02");
 	}
