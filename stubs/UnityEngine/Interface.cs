@@ -1,6 +1,7 @@
 // Stand-in for the game engine's immediate-mode GUI (no engine exists on these machines): nothing
 // is drawn on a screen; each Box, Label and Button is recorded with what a screen would show, and
-// a Button answers true on the frame the pointer is released inside it.
+// a Button answers true on the frame the pointer is released inside it, when the press also began
+// there in this scene.
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -79,7 +80,7 @@ namespace UnityEngine
 
 		public static void EndGroup() { grupos.RemoveAt(grupos.Count - 1); }
 
-		// Records the control when any of it shows, and tells whether the pointer was released on it.
+		// Records the control when any of it shows, and tells whether the pointer was pressed and released on it.
 		static bool Desenha(string tipo, Rect r, string texto, GUIStyle estilo)
 		{
 			Rect tela = NaTela(r);
@@ -87,7 +88,7 @@ namespace UnityEngine
 			if (visivel.width <= 0 || visivel.height <= 0) return false;
 			Hospedeiro.desenhando.Add(new Desenho { Tipo = tipo, Retangulo = tela, Texto = texto, Estilo = estilo == null ? "" : estilo.name, Alfa = color.a });
 			Vector2 ponteiro = new Vector2(Hospedeiro.ponteiro.x, Screen.height - Hospedeiro.ponteiro.y);
-			if (tipo != "Button" || clicou || !Input.GetMouseButtonUp(0) || !visivel.Contains(ponteiro)) return false;
+			if (tipo != "Button" || clicou || !Input.GetMouseButtonUp(0) || !visivel.Contains(ponteiro) || !visivel.Contains(Hospedeiro.pontoDoToque)) return false;
 			clicou = true;
 			return true;
 		}
