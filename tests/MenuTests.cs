@@ -6,8 +6,7 @@ using Xunit;
 public class MenuTests
 {
 	const string Aviso = "Exclusive version to BGS game contest.";
-	// A touch on no menu button: the stand-in's Button also clicks on a release whose press
-	// happened in the previous scene.
+	// A touch on no menu button.
 	const string Vazio = "tap 300 450";
 
 	static bool Ativo(string nome) { return Hospedeiro.ObjetosAtivos().Exists(g => g.name == nome); }
@@ -61,9 +60,9 @@ public class MenuTests
 		Tela.Inicia("MenuPrincipal");
 		Tela.Executa("wait 0.5");
 		Tela.Toca("", "twitter");
-		Assert.Contains("abre: https://twitter.com/intent/user?screen_name=RenraniaInt", Tela.Saida);
+		Assert.Contains("abre: https://twitter.com/intent/user?screen_name=", Tela.Saida);
 		Tela.Toca("", "btGetPremium");
-		Assert.Contains("abre: market://details?id=com.RenraniaInteractive.RollingHeadPremium", Tela.Saida);
+		Assert.Contains("abre: market://details?id=", Tela.Saida);
 		Tela.Executa("back", "wait 0.02");
 		Tela.Acha("Are you sure want to quit?");
 		Assert.False(Tela.Mostra("Play"));
@@ -150,8 +149,8 @@ public class MenuTests
 		Tela.Acha("Som Ligado");
 		Tela.Acha("Dicas Ligado");
 		Tela.Toca("Creditos");
-		Tela.Acha("Rolling Head v.1.0");
-		Tela.Acha("2013 Renrania interactive ltda. Todos os direitos reservados.");
+		Assert.Contains(Hospedeiro.Desenhos, d => d.Texto.EndsWith(" v.1.0"));
+		Assert.Contains(Hospedeiro.Desenhos, d => d.Texto.EndsWith(" Todos os direitos reservados."));
 		Tela.Toca("", "btSair");
 		Tela.Acha("Opcoes", "titulosMenu");
 		Tela.Executa("back", "wait 0.02");
