@@ -18,6 +18,8 @@ public static class Nivel
 		camera.AddComponent<Camera>();
 		camera.AddComponent<CameraControlador>();
 
+		// The fps overlay is updated before the head's HUD, which may end a pause in its Update.
+		Cenas.Objeto("FPS", Vector3.zero).AddComponent<FPSScript>();
 		GameObject cabeca = Cabeca();
 		GameObject musica = Cenas.Objeto("Musica", Vector3.zero, "Musica");
 		musica.AddComponent<AudioSource>();
@@ -73,14 +75,16 @@ public static class Nivel
 		fazendeiro.GetComponent<Rigidbody>().isKinematic = true;
 		FazendeiroAI ai = fazendeiro.AddComponent<FazendeiroAI>();
 		ai.distanciaDePatrulha = 1.5f;
-		ai.arma = Arma(fazendeiro, "Forcado", 20);
+		ai.arma = Arma(fazendeiro, "Forcado", 20, 1, new Vector3(1.5f, 2, 2));
 
 		// Behind: the taco man with his damage collider, then a DeathZone.
-		GameObject taco = Inimigo("CaraDoTaco", new Vector3(0, 1, -6), 0, "caminhando", "parado", "pre_ataque", "ataque", "desesperado");
+		// His pivot is at his eyes' height plus 1.2, where his script looks from.
+		GameObject taco = Inimigo("CaraDoTaco", new Vector3(0, 1.6f, -6), 0, "caminhando", "parado", "pre_ataque", "ataque", "desesperado");
 		taco.GetComponent<Rigidbody>().isKinematic = true;
+		taco.GetComponent<CapsuleCollider>().center = new Vector3(0, -0.6f, 0);
 		CaraDoTacoAI caraDoTaco = taco.AddComponent<CaraDoTacoAI>();
 		caraDoTaco.distanciaDePatrulha = 1.5f;
-		caraDoTaco.danoCollider = Caixa(Filho(taco, "Taco", new Vector3(0, 0, 1)), new Vector3(1, 2, 1.5f), true);
+		caraDoTaco.danoCollider = Caixa(Filho(taco, "Taco", new Vector3(0, -0.6f, 1)), new Vector3(1, 2, 1.5f), true);
 		GameObject morte = Cenas.Objeto("DeathZone", new Vector3(0, 0.5f, -14));
 		Caixa(morte, new Vector3(10, 2, 2), true);
 		morte.AddComponent<DeathZone>();
@@ -94,7 +98,7 @@ public static class Nivel
 		LenhadorAI lenhadorAI = lenhador.AddComponent<LenhadorAI>();
 		lenhadorAI.wayPointRaiz = primeiro;
 		lenhadorAI.velocidade = 2;
-		lenhadorAI.arma = Arma(lenhador, "Machado", 30);
+		lenhadorAI.arma = Arma(lenhador, "Machado", 30, 0.8f, new Vector3(0.8f, 2, 0.8f));
 
 		// Behind-left: the alligator, its parent's lunge, its jaw and mouth.
 		GameObject jacarePai = Cenas.Objeto("JacarePai", new Vector3(-6, 0.5f, -6));
@@ -112,13 +116,15 @@ public static class Nivel
 		jacareAI.boca = Filho(jacare, "Boca", new Vector3(0, 0, 1)).transform;
 		jacareAI.sonsDeAtaque = new[] { Cenas.Som("mordida") };
 
-		// Ahead-right: the cow and its gas.
-		GameObject vaca = Cenas.Objeto("Vaca", new Vector3(6, 1, 6));
+		// Ahead-right: the cow and its gas. Her pivot lies 4 below the head's height, where her
+		// script aims the gas from, so that it pushes along the ground.
+		GameObject vaca = Cenas.Objeto("Vaca", new Vector3(6, -3.5f, 6));
 		Animacao(vaca, "atacando", "idle");
 		vaca.AddComponent<AudioSource>().clip = Cenas.Som("gas", 1.5f);
 		CapsuleCollider gas = vaca.AddComponent<CapsuleCollider>();
 		gas.isTrigger = true;
 		gas.radius = 2;
+		gas.center = new Vector3(0, 4.5f, 0);
 		VacaAI vacaAI = vaca.AddComponent<VacaAI>();
 		vacaAI.particulas = Filho(vaca, "Gas", Vector3.zero).AddComponent<ParticleEmitter>();
 		vacaAI.mugido = Cenas.Som("mugido", 2);
@@ -137,7 +143,6 @@ public static class Nivel
 		cerca.AddComponent<MeshRenderer>();
 		cerca.AddComponent<MeshFilter>().mesh = Quadrado();
 		cerca.AddComponent<MeshSplit>();
-		Cenas.Objeto("FPS", Vector3.zero).AddComponent<FPSScript>();
 	}
 
 	static GameObject Cabeca()
@@ -279,10 +284,10 @@ public static class Nivel
 		return g;
 	}
 
-	static ArmaInimigo Arma(GameObject dono, string nome, int dano)
+	static ArmaInimigo Arma(GameObject dono, string nome, int dano, float distancia, Vector3 tamanho)
 	{
-		GameObject arma = Filho(dono, nome, new Vector3(0, 0, 1));
-		Caixa(arma, new Vector3(1.5f, 2, 2), true);
+		GameObject arma = Filho(dono, nome, new Vector3(0, 0, distancia));
+		Caixa(arma, tamanho, true);
 		arma.AddComponent<MeshFilter>().mesh = Quadrado();
 		ArmaInimigo script = arma.AddComponent<ArmaInimigo>();
 		script.dano = dano;

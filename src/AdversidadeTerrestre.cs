@@ -12,8 +12,8 @@ public class AdversidadeTerrestre : MonoBehaviour {
 	public bool mataNaHora;
 	
 	/// <summary>
-	/// mataNaHora deals damage equal to the current life for an instant kill; any earlier trail is
-	/// switched off before a new one spawns at ground height.
+	/// mataNaHora deals damage just over the current life (GetVida rounds down) for an instant kill;
+	/// any earlier trail is switched off before a new one spawns at ground height.
 	/// </summary>
 	public void OnTriggerEnter (Collider c ) {
 		if(c.gameObject.tag == "Player"){
@@ -21,7 +21,7 @@ public class AdversidadeTerrestre : MonoBehaviour {
 				audio.Play();
 			playerStatus = (CabecaStatus)c.gameObject.GetComponent(typeof(CabecaStatus));
 			if(mataNaHora)
-				playerStatus.AplicaDano( playerStatus.GetVida() );
+				playerStatus.AplicaDano( playerStatus.GetVida() + 1 );
 			playerStatus.SetAdversidade( this );
 			if(rastroDaCabeca)
 				StartCoroutine( rastroDaCabeca.Desliga() );
