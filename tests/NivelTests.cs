@@ -148,6 +148,15 @@ public class NivelTests
 		Assert.True(Vector3.Distance(camera.rotation * Vector3.forward, new Vector3(0, -1, 0)) < 0.01f);
 		Assert.True(Vector3.Distance(Pos + new Vector3(0, 1.5f, 0), Objeto("SombraDaCabeca(Clone)").transform.position) < 0.01f);
 		Assert.True(Vector3.Distance(Pos, Objeto("AudioListener(Clone)").transform.position) < 0.01f);
+
+		// Off the phone the keyboard's axes roll it.
+		Comeca();
+		Hospedeiro.Plataforma(RuntimePlatform.WindowsEditor);
+		Hospedeiro.Eixo("Vertical", 0.5f);
+		Inclina(0.5f, 0);
+		Tela.Executa("wait 0.5");
+		Assert.InRange(Vel.z, 2.4f, 2.6f);
+		Assert.Equal(0, Vel.x);
 	}
 
 	[Fact]
