@@ -427,7 +427,6 @@ namespace UnityEngine
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color yellow { get { return new Color(1f, 0.92f, 0.016f, 1f); } }
 		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
-		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 
 		public static Color Lerp(Color a, Color b, float t)
 		{
@@ -463,11 +462,6 @@ namespace UnityEngine
 		public float yMax { get { return _y + _height; } }
 
 		public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "(x:{0:F0}, y:{1:F0}, width:{2:F0}, height:{3:F0})", _x, _y, _width, _height);
-		}
 	}
 
 	public struct Ray
@@ -476,8 +470,8 @@ namespace UnityEngine
 
 		public Ray(Vector3 origin, Vector3 direction) { _origin = origin; _direction = direction.normalized; }
 
-		public Vector3 origin { get { return _origin; } set { _origin = value; } }
-		public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
+		public Vector3 origin { get { return _origin; } }
+		public Vector3 direction { get { return _direction; } }
 
 		public Vector3 GetPoint(float distance) { return _origin + _direction * distance; }
 	}
@@ -488,9 +482,9 @@ namespace UnityEngine
 
 		public Bounds(Vector3 center, Vector3 size) { _center = center; _extents = size * 0.5f; }
 
-		public Vector3 center { get { return _center; } set { _center = value; } }
-		public Vector3 size { get { return _extents * 2f; } set { _extents = value * 0.5f; } }
-		public Vector3 extents { get { return _extents; } set { _extents = value; } }
+		public Vector3 center { get { return _center; } }
+		public Vector3 size { get { return _extents * 2f; } }
+		public Vector3 extents { get { return _extents; } }
 		public Vector3 min { get { return _center - _extents; } }
 		public Vector3 max { get { return _center + _extents; } }
 

@@ -66,8 +66,6 @@ namespace UnityEngine
 			GameObject g = o as GameObject ?? ((Component)o).gameObject;
 			g.transform.Raiz().gameObject.mantido = true;
 		}
-
-		public override string ToString() { return name; }
 	}
 
 	public sealed class GameObject : Object
