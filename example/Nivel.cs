@@ -95,6 +95,8 @@ public static class Nivel
 		Waypoint(new Vector3(12, 1, -8), TipoWayPoint.ULTIMO);
 		GameObject lenhador = Inimigo("Lenhador", new Vector3(9, 1, -8), -90, "caminhando", "ameacando", "ataque", "preso", "idle", "voando");
 		lenhador.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
+		// His drag stops him within the half unit at which his script counts a waypoint reached.
+		lenhador.GetComponent<Rigidbody>().drag = 5;
 		LenhadorAI lenhadorAI = lenhador.AddComponent<LenhadorAI>();
 		lenhadorAI.wayPointRaiz = primeiro;
 		lenhadorAI.velocidade = 2;

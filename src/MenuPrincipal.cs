@@ -104,6 +104,8 @@ public class MenuPrincipal : MonoBehaviour
 			} else {
 				textoBtDicas = textos.GetTexto(Texto.DICAS_LIGADO);
 			}
+		} else {
+			textoBtDicas = textos.GetTexto(Texto.DICAS_LIGADO);
 		}
 		
 		if (!PlayerPrefs.HasKey("firstPlay")) { PlayerPrefs.SetInt("firstPlay", 0); }
@@ -710,6 +712,7 @@ public class MenuPrincipal : MonoBehaviour
 			
 			//habilita o som
 			AudioListener.volume = 1;
+			AudioListener.pause = false;
 			
 			//atualiza o texto do botao
 			textoBtAudio = textos.GetTexto(Texto.SOM_LIGADO);		

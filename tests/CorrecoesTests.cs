@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The four slips of issue 5, each played through the game.</summary>
+/// <summary>The slips mended in the game's scripts, each played through the game.</summary>
 public class CorrecoesTests
 {
 	[Fact]
@@ -52,5 +52,37 @@ public class CorrecoesTests
 		Tela.Toca(null, "btFechar");
 		Assert.Equal(1, PlayerPrefs.GetInt("mostrarDicas"));
 		Assert.Single(GameObject.FindGameObjectsWithTag("Dicas"));
+	}
+
+	// Audio saved off pauses the listener in the menu; switching it on there lets the level be heard.
+	[Fact]
+	public void AudioLigadoNoMenuTiraAPausa()
+	{
+		Tela.Inicia("MenuPrincipal");
+		PlayerPrefs.SetInt("audio", 0);
+		Tela.Executa("wait 0.1");
+		Tela.Toca(null, "botaoOptions");
+		Tela.Toca("Audio Off");
+		Tela.Executa("back", "wait 0.02");
+		Tela.Toca("Play");
+		Tela.Executa("wait 0.1");
+		Tela.Toca("Start");
+		Assert.Contains("som: trilha (Musica)", Tela.Saida);
+		Tela.Executa("wait 1");
+		Assert.True(GameObject.FindGameObjectWithTag("Musica").audio.time > 0.9f);
+	}
+
+	[Fact]
+	public void DicasSemChaveNoIdiomaEscolhidoAoVoltarAoMenu()
+	{
+		Tela.Inicia("Nivel01");
+		PlayerPrefs.SetString("idioma", "portugues");
+		Tela.Executa("wait 0.1");
+		Tela.Toca("Start");
+		Tela.Executa("back", "wait 0.02");
+		Tela.Toca("Quit");
+		Tela.Executa("wait 0.2");
+		Tela.Toca(null, "botaoOptions");
+		Tela.Acha("Dicas Ligado");
 	}
 }

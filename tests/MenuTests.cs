@@ -124,8 +124,7 @@ public class MenuTests
 		Assert.Equal(1, PlayerPrefs.GetInt("audio"));
 		Assert.Equal(1, AudioListener.volume);
 		Tela.Acha("Audio On");
-		// Without the key the button reads "Tips on": an English default that no language changes.
-		Tela.Toca(Hospedeiro.Desenhos.Find(d => d.Texto.StartsWith("Tips ")));
+		Tela.Toca("Tips On");
 		Assert.Equal(0, PlayerPrefs.GetInt("mostrarDicas"));
 		Tela.Toca("Tips Off");
 		Assert.Equal(1, PlayerPrefs.GetInt("mostrarDicas"));

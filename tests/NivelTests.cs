@@ -104,6 +104,7 @@ public class NivelTests
 		float vida = Status.vida;
 		Inclina(0, 0.3f);
 		Tela.Toca("Calibrate");
+		Assert.Contains("som: clique (ponto, pausado)", Tela.Saida);
 		Tela.Acha("Successfully calibrated", "mensagemInicial");
 		Assert.Equal(0.3f, PlayerPrefs.GetFloat("inclinacao"));
 		Tela.Executa("wait 1.1");
@@ -377,6 +378,18 @@ public class NivelTests
 		Assert.Same(Objeto("Boca").transform, Cabeca.transform.parent);
 	}
 
+	// Parked in its range behind the bite it missed, the head is attacked again after each rest.
+	[Fact]
+	public void Jacare_AtacaDeNovoAposDescansarQuemFicouNoAlcance()
+	{
+		Comeca();
+		Vai(0, -2, 0.7f);
+		Vai(-7.5f, -2, 1.1f);
+		Vai(-7.5f, -6, 1);
+		Assert.True(Ate(() => Tela.Saida.Split("som: mordida").Length > 2, 12), "attacks: " + (Tela.Saida.Split("som: mordida").Length - 1));
+		Assert.Null(Cabeca.transform.parent);
+	}
+
 	[Fact]
 	public void Vaca_SoltaGasQueEmpurraEFereEMuge()
 	{
@@ -398,12 +411,13 @@ public class NivelTests
 		Comeca();
 		Transform lenhador = Objeto("Lenhador").transform;
 		float min = 99, max = 0;
-		Assert.True(Ate(() =>
+		Ate(() =>
 		{
 			min = Mathf.Min(min, lenhador.position.x);
 			max = Mathf.Max(max, lenhador.position.x);
-			return min < 6.5f && max > 11.5f;
-		}, 25), "his walk went from x " + min + " to " + max + ", not waypoint 6 to 12");
+			return false;
+		}, 20);
+		Assert.True(min > 5.5f && min < 6.5f && max > 11.5f && max < 12.5f, "his walk went from x " + min + " to " + max + ", not waypoint 6 to 12");
 
 		DianteDoLenhador();
 		float vida = Status.vida;

@@ -1,6 +1,7 @@
 // Stand-in for the game engine's physics (no engine exists on these machines), plain on purpose:
-// no collision response, no gravity, no friction. Bodies move by their velocity each step, and
-// overlapping bounds send the trigger and collision messages; rays hit the nearest bounds.
+// no collision response, no gravity, no friction. Bodies move by their velocity each step, which
+// loses their drag; overlapping bounds send the trigger and collision messages; rays hit the
+// nearest bounds.
 using System;
 using System.Collections.Generic;
 
@@ -19,6 +20,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
+		public float drag;
 		public bool isKinematic;
 		public bool useGravity = true;
 		public bool freezeRotation;
@@ -40,14 +42,23 @@ namespace UnityEngine
 			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
+			// Each step the velocity loses drag x step of itself.
+			velocity -= velocity * Mathf.Min(1, drag * Time.fixedDeltaTime);
 			transform.position += velocity * Time.fixedDeltaTime;
 		}
 	}
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
+		bool ligado = true;
 		public bool isTrigger;
+
+		// Switched off, a collider loses its contacts, so switched on again it enters anew.
+		public bool enabled
+		{
+			get { return ligado; }
+			set { if (!value) Physics.Esquece(this); ligado = value; }
+		}
 
 		// World bounds from the transform's position and scale; rotation is ignored.
 		public Bounds bounds
@@ -137,6 +148,11 @@ namespace UnityEngine
 		{
 			tocando.Clear();
 			ignorados.Clear();
+		}
+
+		internal static void Esquece(Collider c)
+		{
+			tocando.RemoveAll(p => p.Key == c || p.Value == c);
 		}
 
 		public static void IgnoreCollision(Collider a, Collider b)

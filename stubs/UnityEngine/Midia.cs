@@ -197,7 +197,7 @@ namespace UnityEngine
 
 		static void Registra(AudioClip clip, string fonte)
 		{
-			Hospedeiro.Eventos.Add("som: " + clip.name + " (" + fonte + (AudioListener.volume == 0 ? ", mudo" : "") + ")");
+			Hospedeiro.Eventos.Add("som: " + clip.name + " (" + fonte + (AudioListener.volume == 0 ? ", mudo" : "") + (AudioListener.pause ? ", pausado" : "") + ")");
 		}
 
 		// A clip plays from time at pitch until its end, while the listener is not paused.
