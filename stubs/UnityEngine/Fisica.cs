@@ -65,7 +65,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				Vector3 escala = transform.escalaGlobal;
+				Vector3 escala = transform.lossyScale;
 				escala = new Vector3(Mathf.Abs(escala.x), Mathf.Abs(escala.y), Mathf.Abs(escala.z));
 				return new Bounds(transform.position + Vector3.Scale(escala, Centro()), Vector3.Scale(escala, Tamanho()));
 			}

@@ -27,6 +27,9 @@ namespace UnityEngine
 			set { projecao = value; }
 		}
 
+		/// <summary>The projection follows the field of view again.</summary>
+		public void ResetProjectionMatrix() { projecao = null; }
+
 		// Camera space looks down -z.
 		public Matrix4x4 worldToCameraMatrix
 		{

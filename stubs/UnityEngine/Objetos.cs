@@ -185,6 +185,21 @@ namespace UnityEngine
 			return c;
 		}
 
+		/// <summary>Starts the named method of this script as a coroutine, which StopCoroutine(name) can stop.</summary>
+		public Coroutine StartCoroutine(string metodo, object valor)
+		{
+			IEnumerator rotina = (IEnumerator)GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, new[] { valor });
+			Coroutine c = StartCoroutine(rotina);
+			c.nome = metodo;
+			return c;
+		}
+
+		public void StopCoroutine(string metodo)
+		{
+			foreach (Coroutine c in Hospedeiro.corrotinas)
+				if (c.dono == this && c.nome == metodo) c.terminou = true;
+		}
+
 		public static void print(object mensagem) { Debug.Log(mensagem); }
 	}
 
@@ -219,9 +234,9 @@ namespace UnityEngine
 
 		internal Transform Raiz() { return pai == null ? this : pai.Raiz(); }
 
-		internal Vector3 escalaGlobal
+		public Vector3 lossyScale
 		{
-			get { return pai == null ? localScale : Vector3.Scale(pai.escalaGlobal, localScale); }
+			get { return pai == null ? localScale : Vector3.Scale(pai.lossyScale, localScale); }
 		}
 
 		public Vector3 position
@@ -244,11 +259,11 @@ namespace UnityEngine
 
 		public Vector3 TransformDirection(Vector3 v) { return rotation * v; }
 
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(escalaGlobal, p); }
+		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
-			Vector3 e = escalaGlobal;
+			Vector3 e = lossyScale;
 			Vector3 local = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(local.x / e.x, local.y / e.y, local.z / e.z);
 		}
@@ -277,6 +292,7 @@ namespace UnityEngine
 	{
 		internal IEnumerator rotina;
 		internal MonoBehaviour dono;
+		internal string nome;
 		internal bool terminou;
 		internal Coroutine aguardando;
 		internal float ate;
