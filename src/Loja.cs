@@ -33,6 +33,7 @@ public class Loja : MonoBehaviour{
 	private int distanciaMinSwipe;	//distancia responsavel por indicar se o swipe foi efetuado ou o item foi apenas arrastado. DEVE PASSAR DO VALOR PARA CONSIDERAR SWIPE. SENÃO SERÁ CONSIDERADO ARRASTADO	
 	private Vector2 posTouchBegan;	//responsavel por capturar a posição em que o toque foi iniciado
 	private Vector2 posTouchEnded;	//responsavel por captura a posição em que o toque terminou
+	private bool toqueNaFaixa = false;	//responsavel por indicar se o toque começou na faixa de itens
 	
 	
 	//sons
@@ -268,6 +269,7 @@ public class Loja : MonoBehaviour{
 			// strip is drawn.
 			if(Input.mousePosition.y < ((Screen.height / 3) * 2) && Input.mousePosition.y > (Screen.height/3) ) {
 				if(Input.GetMouseButtonDown(0) ) {
+					toqueNaFaixa = true;
 					posIniciaDeslize = posGrupo;
 					// The offset between the strip and the pointer is kept so the strip follows
 					// the finger without jumping to the touch point.
@@ -282,8 +284,9 @@ public class Loja : MonoBehaviour{
 			}
 			
 			// Release is handled outside the band check, so a drag that leaves the band still
-			// snaps.
-			if(Input.GetMouseButtonUp(0) ) {
+			// snaps; a press that began outside the band leaves the strip alone.
+			if(Input.GetMouseButtonUp(0) && toqueNaFaixa) {
+				toqueNaFaixa = false;
 				ProcessaDeslize();
 			}
 		}
@@ -332,9 +335,8 @@ public class Loja : MonoBehaviour{
 		j=0;
 		for(;j<i;j++) {
 			// Snap points come from ProcessaDeslize: with 8 items, i=2 and posAux starts at
-			// 82-1816=-1734, so itmPosicao = {-18, -926}, each page 908 apart (four slots of 227).
-			// With fewer than 4 items the array is empty and the fallback index below goes out of
-			// range.
+			// 82-1816=-1734, so itmPosicao = {82, -826}, each page 908 apart (four slots of 227).
+			// With fewer than 4 items the array is empty and the fallback below keeps posIni.
 			difa =  itmPosicao[j]-posGrupo;
 			if(difa<0) difa*=-1;
 			
@@ -360,7 +362,7 @@ public class Loja : MonoBehaviour{
 				finalSwipe = posIni;
 			}
 			//SWIPE PARA DIREITA
-			else finalSwipe = itmPosicao[itmPosicao.Length-1];
+			else finalSwipe = itmPosicao.Length>0 ? itmPosicao[itmPosicao.Length-1] : posIni;
 			
 		}
 		
@@ -368,7 +370,8 @@ public class Loja : MonoBehaviour{
 		//verifica o resultado mais proximo baseado no deslize FIM
 		
 		
-		StartCoroutine (Deslizar(finalSwipe));		
+		StopCoroutine ("Deslizar"); //para um deslize anterior que ainda empurra para outra pagina
+		StartCoroutine ("Deslizar", finalSwipe);		
 	}
 	
 	

@@ -649,7 +649,9 @@ public class MenuPrincipal : MonoBehaviour
 		else
 			xDestinoPagina = posIniciaDeslize;
 		
-		StartCoroutine(Deslizar(xDestinoPagina));
+		// An earlier slide still running would push the list toward its own page.
+		StopCoroutine("Deslizar");
+		StartCoroutine("Deslizar", xDestinoPagina);
 	}
 		
 	public IEnumerator Deslizar(int destino)

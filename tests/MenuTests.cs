@@ -102,6 +102,9 @@ public class MenuTests
 		Assert.False(Tela.Mostra("01"));
 		Tela.Executa("drag 200 300 800 300", "wait 1");
 		Tela.Acha("The Farm");
+		// A swipe back while the list still slides to the forest: the list settles on the farm.
+		Tela.Executa("drag 800 300 200 300", "drag 200 300 800 300", "wait 2");
+		Assert.Equal(0, Tela.Acha("The Farm").Retangulo.x);
 		Vector2 c = Tela.Acha("01", "btLevel").Centro;
 		// Released on the button after moving 70 px with it: a drag, not a tap.
 		Tela.Executa("drag " + (int)(c.x - 40) + " " + (int)c.y + " " + (int)(c.x + 30) + " " + (int)c.y, "wait 1");
