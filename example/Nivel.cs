@@ -142,6 +142,7 @@ public static class Nivel
 		cenario.AddComponent<MeshRenderer>().lightmapIndex = 0;
 		Cenas.Objeto("Lightmaps", Vector3.zero).AddComponent<DesativaLightmaps>();
 		GameObject cerca = Cenas.Objeto("Cerca", new Vector3(3, 0, 14));
+		cerca.transform.localScale = new Vector3(4, 1.5f, 1);
 		cerca.AddComponent<MeshRenderer>();
 		cerca.AddComponent<MeshFilter>().mesh = Quadrado();
 		cerca.AddComponent<MeshSplit>();

@@ -48,10 +48,10 @@ public class MeshSplit : MonoBehaviour {
 				tri.triangles = new int[] { 0, 1, 2 };
 				
 				GameObject triangle = new GameObject("Triangle " + (i/3) );
-				// Vertices stay in local space, so each piece copies position and rotation; scale
-				// is not copied.
+				// Vertices stay in local space, so each piece copies position, rotation and scale.
 				triangle.transform.position = transform.position;
 				triangle.transform.rotation = transform.rotation;
+				triangle.transform.localScale = transform.lossyScale;
 				
 				MeshRenderer tr = (MeshRenderer)triangle.AddComponent(typeof(MeshRenderer));
 				tr.material = _renderer.materials[sub];

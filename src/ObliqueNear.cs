@@ -26,6 +26,8 @@ public class ObliqueNear : MonoBehaviour {
     }
 
 	public void OnPreCull(){
+		// Starts each frame from the camera's own projection, not last frame's oblique one.
+		camera.ResetProjectionMatrix();
 		Matrix4x4 projection = camera.projectionMatrix;
         Matrix4x4 m = camera.worldToCameraMatrix;
         Vector3 vpos = m.MultiplyPoint( plane.position );

@@ -582,12 +582,22 @@ public class NivelTests
 		Assert.Equal(normal[0], obliqua[0]);
 		Assert.NotEqual(normal[10], obliqua[10]);
 		Assert.False(float.IsNaN(obliqua[10]) || float.IsInfinity(obliqua[10]));
+		// Tilted sideways and back, the reflection camera has the projection it had before.
+		Transform reflexo = Objeto("CameraReflexo").transform;
+		reflexo.rotation = Quaternion.Euler(0, 0, 10);
+		Quadros(1);
+		reflexo.rotation = Quaternion.identity;
+		Quadros(1);
+		for (int i = 0; i < 16; i++) Assert.Equal(obliqua[i], reflexo.camera.projectionMatrix[i], 4);
 		MeshRenderer cenario = Objeto("Cenario").GetComponent<MeshRenderer>();
 		Assert.Equal(255, cenario.lightmapIndex);
 		Assert.False(cenario.gameObject.isStatic);
 		Assert.Null(Objeto("Cerca"));
 		for (int i = 0; i < 2; i++)
 			Assert.Equal(3, Objeto("Triangle " + i).GetComponent<MeshFilter>().mesh.vertices.Length);
+		// The fence's corner (1, 1) of its 4 x 1.5 square stays where it was.
+		Transform triangulo = Objeto("Triangle 0").transform;
+		Assert.Equal(new Vector3(7, 1.5f, 14), triangulo.TransformPoint(triangulo.GetComponent<MeshFilter>().mesh.vertices[2]));
 		Tela.Acha("atual: 59 fps");
 		Tela.Executa("back", "wait 0.5", "back", "wait 0.5");
 		string maximo = Hospedeiro.Desenhos.Find(d => d.Texto.StartsWith("maximo: ")).Texto;
