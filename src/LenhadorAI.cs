@@ -197,9 +197,9 @@ public class LenhadorAI : MonoBehaviour {
 						}
 					}
 				}
-				//------------------------- se o jogador sair de seu alcance, para de ameaçar
+				//------------------------- se o jogador sair de seu alcance, para de ameaçar (ou de olhar quem o cutucou)
 				else {
-					if (ameacando) {
+					if (ameacando || (cutucado && !aguardando)) {
 						ameacando = false;
 						StartCoroutine( Aguardar() );
 					}
