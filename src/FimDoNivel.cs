@@ -46,6 +46,7 @@ public class FimDoNivel : MonoBehaviour {
 	
 	private int nivelAtual;
 	private int cerebrosColetados;
+	private int dinheiroFinal;
 	private int cerebrosNoMapa;
 	
 	public AudioClip somDeClique;
@@ -103,6 +104,7 @@ public class FimDoNivel : MonoBehaviour {
 		tempoFinal = hud.FinalizaContagem();
 		apodrecimentoFinal = status.GetVida();
 		cerebrosColetados = status.GetCerebros();
+		dinheiroFinal = status.GetDinheiroTotal();
 		
 		status.ParaDeApodrecer();
 		controlador.controlavel = false;
@@ -113,7 +115,7 @@ public class FimDoNivel : MonoBehaviour {
 		// only set at the end of SalvaConfigs.
 		yield return new WaitForSeconds(2);
 		nivelAtual = Application.loadedLevel;
-		if (PlayerPrefs.GetInt("sobrevivencia") == 1) PlayerPrefs.SetInt("vida", status.GetVida());
+		if (PlayerPrefs.GetInt("sobrevivencia") == 1) PlayerPrefs.SetInt("vida", apodrecimentoFinal);
 		CalculaPontos();
 		
 	}
@@ -142,8 +144,8 @@ public class FimDoNivel : MonoBehaviour {
 		pontosDaCarreira = PlayerPrefs.GetInt("pontosCarreira")+pontosTotais;
 		PlayerPrefs.SetInt("pontosCarreira", pontosDaCarreira);
 		
-		status.AddDinheiro(pontosTotais);
-		PlayerPrefs.SetInt("dinheiro", status.GetDinheiroTotal());
+		dinheiroFinal += pontosTotais;
+		PlayerPrefs.SetInt("dinheiro", dinheiroFinal);
 		
 		// nivelAlcancado only ever increases. A replayed earlier level stores loadedLevel+1 only
 		// when that is higher than the stored value.
