@@ -36,7 +36,7 @@ public class ArmadilhaDeUrso : MonoBehaviour {
 	/// </summary>
 	public IEnumerator Ativar ( GameObject jogador ) {
 		if(som)
-			AudioSource.PlayClipAtPoint( som, Vector3.zero );
+			AudioSource.PlayClipAtPoint( som, transform.position );
 		renderer.enabled = false;
 		armadilhaAnimada = (GameObject)Instantiate( armadilhaAnimada, transform.position, transform.rotation);
 		armadilhaAnimada.transform.parent = transform;

@@ -79,7 +79,7 @@ public class CabecaControlador : UnityEngine.MonoBehaviour
 		AlteraInclinacao();
 		
 		//Calcula a circunferência da esfera, usada em Update() para calcular o movimento de rolagem.
-		circ = 2 * (float) Math.PI * gameObject .collider.bounds.extents.x * 2;
+		circ = 2 * (float) Math.PI * gameObject .collider.bounds.extents.x;
         previousPosition = transform .position;
         
         // Only objects tagged when the scene starts are gathered; objects spawned later are not

@@ -13,8 +13,8 @@ public class DropaItem : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Rolls 0-99 and keeps the last entry whose rate is at least the roll, so order rates from
-	/// loosest to strictest; only one drop ever happens.
+	/// Rolls 0-99 and keeps the last entry whose rate is above the roll, so a rate is a percent
+	/// chance; order rates from loosest to strictest; only one drop ever happens.
 	/// </summary>
 	public void Dropar () {
 		if(!dropou){
@@ -22,7 +22,7 @@ public class DropaItem : MonoBehaviour {
 			int i = 0;
 			GameObject g = null;
 			foreach(float f in dropRate){
-				if( v <= f )
+				if( v < f )
 					g = objetos[i];
 				i++;
 			}

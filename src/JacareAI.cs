@@ -88,7 +88,7 @@ public class JacareAI : MonoBehaviour
 	public IEnumerator Atacar()
 	{	
 		if (sonsDeAtaque != null && sonsDeAtaque.Length > 0)
-			AudioSource.PlayClipAtPoint(sonsDeAtaque[ Random.Range(0, sonsDeAtaque.Length)], Vector3.zero);
+			AudioSource.PlayClipAtPoint(sonsDeAtaque[ Random.Range(0, sonsDeAtaque.Length)], transform.position);
 
 		podeAtacar = false;
 		StartCoroutine(AlteraTrigger());
